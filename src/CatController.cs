@@ -63,6 +63,10 @@ public class CatController : CatBase
         m_CurrentForwardSpeed = m_ForwardSpeed;
         canMove = true;
         m_Outfit.SetOutfit();
+
+        // Every client, this one too, shows this cat's material.
+        if (GameManager.Instance.GameMode == CatSimulator.GameMode.Multiplayer)
+            m_CatRPC.SetCatMaterial();
     }
 
     private void FixedUpdate()

@@ -55,11 +55,11 @@ public class CustomerTrolly : MonoBehaviour
 
     private void MoveTowardsTarget(Vector3 targetPos)
     {
+        // Direction is measured before the move, so it still points at the waypoint when the move
+        // reaches it.
+        Vector3 direction = targetPos - transform.position;
         transform.position = Vector3.MoveTowards(transform.position, targetPos, Time.deltaTime * m_MoveSpeed);
 
-        // Direction is measured after the move, so on reaching a waypoint it can be zero and
-        // LookRotation has no direction to face.
-        Vector3 direction = targetPos - transform.position;
         Quaternion targetRotation = Quaternion.LookRotation(direction);
         transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * m_RotationSpeed);
     }

@@ -68,7 +68,7 @@ public class HomeScreen : ScreenBase
 
 	public void OnInviteFriendClick()
 	{
-
+		Application.OpenURL("mailto:?subject=Play%20with%20me&body=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.example.catgame");
 	}
 
 	public void OnRateUsClick()

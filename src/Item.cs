@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class Item
+{
+    public float price;
+    public bool isPurchased;
+}

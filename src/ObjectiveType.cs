@@ -1,0 +1,19 @@
+public enum ObjectiveType
+{
+    DestroyMilkBottles,
+    DestroyVases,
+    DestroyPlants,
+    DestroyTV,
+    MessFood,
+    DestroyBillboards,
+    PushBalls,
+    JumpOnTrampoline,
+    CatchMice,
+    SlideIntoPool,
+    DisturbPeople,
+    RotatingSwing,
+    RideOnCarousel,
+    ScratchBalloon,
+    WithdrawCash,
+    ScratchCarpet
+}
