@@ -44,6 +44,7 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return gameObject.tag == tag; }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        /// <summary>What the component holds, for the host's show; empty when there is nothing to see.</summary>
         public override string ToString() { return ""; }
     }
 
