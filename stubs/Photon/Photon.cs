@@ -22,15 +22,10 @@ public class PhotonView : MonoBehaviour
             {
                 if (view.viewID != viewID || (target == PhotonTargets.Others && view == this)) continue;
                 foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
-                    for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                    {
-                        MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                        if (m != null && m.IsDefined(typeof(PunRPC)))
-                        {
-                            m.Invoke(script, parameters);
-                            break;
-                        }
-                    }
+                {
+                    MethodInfo m = EngineHost.FindMethod(script.GetType(), methodName);
+                    if (m != null && m.IsDefined(typeof(PunRPC))) m.Invoke(script, parameters);
+                }
             }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's object model (Object, Component, Behaviour, MonoBehaviour): no engine, only
 // what the scripts call. A destroyed object compares equal to null, as in Unity.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
