@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const string Usage = "commands: click NAME | slide NAME VALUE | axis NAME VALUE | press NAME | release NAME | enter A B | exit A B | collide A B | wait SECONDS | load SCENE | show [NAME]";
+    const string Usage = "commands: click NAME | slide NAME VALUE | axis NAME VALUE | press NAME | release NAME | enter A B | exit A B | collide A B | wait SECONDS | frame | load SCENE | show [NAME]";
 
     public static void Main()
     {
@@ -48,6 +48,7 @@ public static class Program
                 case "exit/3": Contact(w[1], w[2], "OnTriggerExit", false); break;
                 case "collide/3": Contact(w[1], w[2], "OnCollisionEnter", true); break;
                 case "wait/2": for (int i = (int)Math.Round(Number(w[1]) / Time.fixedDeltaTime); i > 0; i--) EngineHost.Step(); break;
+                case "frame/1": EngineHost.Frame(); break;
                 case "load/2": SceneManager.LoadScene(w[1]); break;
                 case "show/1": foreach (GameObject go in EngineHost.Roots) if (go.activeSelf) Show(go, 0); break;
                 case "show/2": Show(Find(w[1], false), 0); break;

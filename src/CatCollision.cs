@@ -18,8 +18,8 @@ public class CatCollision : CollisionBase
             // Carries the player along with a moving prop while the player is inside its trigger.
             if (m_ChangeParent)
             {
-                collider.transform.parent = transform;
                 collider.transform.localScale = Vector3.one;
+                collider.transform.parent = transform;
             }
         }
     }

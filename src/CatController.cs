@@ -69,10 +69,17 @@ public class CatController : CatBase
             m_CatRPC.SetCatMaterial();
     }
 
+    // Button presses and releases last one rendered frame, so the jump is read every frame; the
+    // physics step may not run on that frame.
+    private void Update()
+    {
+        if (canMove)
+            CheckJump();
+    }
+
     private void FixedUpdate()
     {
-        // Runs before input so the grounded flag used by CheckJump and the movement branch
-        // reflects this step.
+        // Runs before input so the grounded flag used by the movement branch reflects this step.
         GroundCheck();
 
         if (canMove)
@@ -99,8 +106,6 @@ public class CatController : CatBase
             verticalInput = CrossPlatformInputManager.GetAxis("Vertical");
             horizontalInput = CrossPlatformInputManager.GetAxis("Horizontal");
         }
-
-        CheckJump();
 
         // Turning on the spot still plays a slow walk, so the cat does not rotate in an idle pose.
         if(Mathf.Abs(horizontalInput) > 0.0f && verticalInput == 0.0f)
@@ -146,7 +151,7 @@ public class CatController : CatBase
     }
 
     /// <summary>
-    /// Order matters: Reset on press, then charge while held in the same step, then release.
+    /// Order matters: Reset on press, then charge while held in the same frame, then release.
     /// Release is checked even when airborne so the meter always clears.
     /// </summary>
     private void CheckJump()
@@ -208,7 +213,7 @@ public class CatController : CatBase
                 break;
 
             case JumpStatus.Jump:
-                // At full charge this fires every held step, so m_IsJump keeps being set until the
+                // At full charge this fires every held frame, so m_IsJump keeps being set until the
                 // cat leaves the ground.
                 if (m_CurrentJumpSpeed >= 1.0f)
                 {
@@ -227,7 +232,7 @@ public class CatController : CatBase
 
             case JumpStatus.JumpFinished:
                 // The !m_IsJump check stops a release from firing a second jump after an automatic
-                // full-charge jump in the same step.
+                // full-charge jump that the physics step has not yet taken.
                 if (m_IsGrounded && !m_IsJump)
                 {
                     m_IsJump = true;
@@ -370,10 +375,10 @@ public class CatController : CatBase
                             cp.canGetPoints = false;
                         }
 
-                        // Parenting to the ride carries the cat with it; the scale reset keeps the
-                        // ride's scale from distorting the cat.
-                        transform.parent = collider.transform;
+                        // Parenting to the ride carries the cat with it and keeps its world scale, so
+                        // the scale reset comes first and the ride's scale does not distort the cat.
                         transform.localScale = Vector3.one;
+                        transform.parent = collider.transform;
                         break;
 
                     case ObjectiveType.ScratchBalloon:

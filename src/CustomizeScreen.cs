@@ -610,7 +610,7 @@ public class CustomizeScreen : Outfit
 				// If item 0 is bought while it is also the equipped index, the equal indices would
 				// keep Apply hidden. Setting -1 makes them differ so Apply appears.
 				// ResetCustomization maps -1 back to 0.
-				if (m_CurrentCat == 0)
+				if (m_CurrentCat == 0 && PlayerManager.Instance.playerData.currentCat == 0)
 				{
 					PlayerManager.Instance.playerData.currentCat = -1;
 				}
@@ -631,7 +631,7 @@ public class CustomizeScreen : Outfit
 				PlayerManager.Instance.playerData.customizableItem.friends[m_CurrentFriend].isPurchased = true;
 
 				// Same -1 marker as for cats.
-				if (m_CurrentFriend == 0)
+				if (m_CurrentFriend == 0 && PlayerManager.Instance.playerData.currentFriend == 0)
 				{
 					PlayerManager.Instance.playerData.currentFriend = -1;
 				}
@@ -651,7 +651,7 @@ public class CustomizeScreen : Outfit
                 PlayerManager.Instance.playerData.coins -= PlayerManager.Instance.playerData.customizableItem.clothes[m_CurrentCloth].price;
                 PlayerManager.Instance.playerData.customizableItem.clothes[m_CurrentCloth].isPurchased = true;
 
-				if (m_CurrentCloth == 0)
+				if (m_CurrentCloth == 0 && PlayerManager.Instance.playerData.currentcloth == 0)
 				{
 					PlayerManager.Instance.playerData.currentcloth = -1;
 				}
@@ -671,7 +671,7 @@ public class CustomizeScreen : Outfit
 				PlayerManager.Instance.playerData.coins -= PlayerManager.Instance.playerData.customizableItem.hats[m_CurrentHat].price;
 				PlayerManager.Instance.playerData.customizableItem.hats[m_CurrentHat].isPurchased = true;
 
-				if (m_CurrentHat == 0)
+				if (m_CurrentHat == 0 && PlayerManager.Instance.playerData.currentHat == 0)
 				{
 					PlayerManager.Instance.playerData.currentHat = -1;
 				}
@@ -691,7 +691,7 @@ public class CustomizeScreen : Outfit
 				PlayerManager.Instance.playerData.coins -= PlayerManager.Instance.playerData.customizableItem.goggles[m_CurrentGoggle].price;
 				PlayerManager.Instance.playerData.customizableItem.goggles[m_CurrentGoggle].isPurchased = true;
 
-				if (m_CurrentGoggle == 0)
+				if (m_CurrentGoggle == 0 && PlayerManager.Instance.playerData.currentGoggle == 0)
 				{
 					PlayerManager.Instance.playerData.currentGoggle = -1;
 				}
@@ -711,7 +711,7 @@ public class CustomizeScreen : Outfit
 				PlayerManager.Instance.playerData.coins -= PlayerManager.Instance.playerData.customizableItem.collars[m_CurrentCollar].price;
 				PlayerManager.Instance.playerData.customizableItem.collars[m_CurrentCollar].isPurchased = true;
 
-				if (m_CurrentCollar == 0)
+				if (m_CurrentCollar == 0 && PlayerManager.Instance.playerData.currentCollar == 0)
 				{
 					PlayerManager.Instance.playerData.currentCollar = -1;
 				}
@@ -731,7 +731,7 @@ public class CustomizeScreen : Outfit
 				PlayerManager.Instance.playerData.coins -= PlayerManager.Instance.playerData.customizableItem.pendants[m_CurrentPendant].price;
 				PlayerManager.Instance.playerData.customizableItem.pendants[m_CurrentPendant].isPurchased = true;
 
-				if (m_CurrentPendant == 0)
+				if (m_CurrentPendant == 0 && PlayerManager.Instance.playerData.currentPendant == 0)
 				{
 					PlayerManager.Instance.playerData.currentPendant = -1;
 				}
@@ -829,6 +829,7 @@ public class CustomizeScreen : Outfit
 		m_IsPendantsClick = false;
 
 		m_BuyButton.SetActive(false);
+		m_ApplyButton.SetActive(false);
 
 		m_CurrentCat 	   = 0;
 		m_CurrentFriend    = 0;

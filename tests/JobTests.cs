@@ -158,7 +158,7 @@ public class JobTests : GameTest
         PlayLevel(1);
         Do("press Jump", "wait 0.1");
         Assert.Equal(0.2f, Get<Slider>("JumpSlider").value, 3);
-        Do("release Jump", "wait 0.02");
+        Do("release Jump", "wait 0.04");
         Assert.Equal(3, Get<Rigidbody>("Cat").velocity.y, 3);
         Assert.True(Get<Animator>("Cat").GetBool("Jump"));
         Assert.Equal(0, Get<Slider>("JumpSlider").value);
@@ -170,6 +170,10 @@ public class JobTests : GameTest
 
         Do("release Jump", "collide Cat Ground", "wait 0.1", "collide Cat Trampoline", "wait 0.02");
         Assert.Equal(6, Get<Rigidbody>("Cat").velocity.y, 3);
+
+        // A tap within rendered frames that no physics step falls on still jumps.
+        Do("collide Cat Ground", "wait 0.1", "press Jump", "frame", "release Jump", "frame", "wait 0.02");
+        Assert.Equal(3, Get<Rigidbody>("Cat").velocity.y, 3);
     }
 
     [Fact]
@@ -280,6 +284,11 @@ public class JobTests : GameTest
         Assert.InRange(Find("Trolley").transform.eulerAngles.y, 175, 185);
         Do("wait 2");
         Assert.True(Vector3.Distance(Position("Trolley"), new Vector3(14, 0, 12)) < 0.5f);
+
+        // Riding a scaled trolley leaves the cat's size as it was.
+        Find("Trolley").transform.localScale = new Vector3(2, 2, 2);
+        Do("enter Cat Trolley");
+        Assert.Equal(Vector3.one, Find("Cat").transform.lossyScale);
     }
 
     [Fact]

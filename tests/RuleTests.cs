@@ -32,20 +32,30 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void BuyingEquippedItemZeroMarksItSoApplyShowsAndTheMarkerMapsBackToZero()
+    public void BuyingItemZeroMarksItOnlyWhenEquippedSoApplyShowsAndTheMarkerMapsBackToZero()
     {
-        Start(d => { d.coins = 1000; foreach (Item[] list in Lists(d)) list[0] = new Item { price = 50 }; });
+        Start(d =>
+        {
+            d.coins = 1000;
+            foreach (Item[] list in Lists(d)) list[0] = new Item { price = 50 };
+            d.customizableItem.hats[1].isPurchased = true;
+            d.currentHat = 1;
+        });
         Do("click CatCustomize", "wait 1.6");
         for (int i = 0; i < s_Categories.Length; i++)
         {
-            Do("click " + s_Categories[i], "click Buy");
+            Do("click " + s_Categories[i]);
+            if (i == 3) Do("click PreviousSelection");
+            Do("click Buy");
             Assert.True(Lists(Data)[i][0].isPurchased);
             Assert.True(Active("OkButton"));
         }
         Assert.Equal(1000 - 7 * 50, Data.coins);
         Assert.Equal(-1, Data.currentPendant);
+        Assert.Equal(1, Data.currentHat);
         Do("click CustomizeScreen/BackButton");
         Assert.Equal(0, Data.currentPendant);
+        Assert.Equal(1, Data.currentHat);
     }
 
     [Fact]
@@ -65,7 +75,7 @@ public class RuleTests : GameTest
     {
         Start();
         PlayLevel(1);
-        Do("press Jump", "wait 0.3", "release Jump", "wait 0.02");
+        Do("press Jump", "wait 0.3", "release Jump", "wait 0.04");
         Assert.Equal(6 * 0.6f, Get<Rigidbody>("Cat").velocity.y, 3);
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Transform: position and rotation relative to a parent, so a child moves and
-// turns with it. Scale is held but does not change children's positions.
+// turns with it. Scale multiplies down the hierarchy but does not change children's positions.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -30,7 +30,17 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        /// <summary>Setting the parent keeps the world position and rotation.</summary>
+        /// <summary>The scale in the world: the local scales multiplied up to the root.</summary>
+        public Vector3 lossyScale
+        {
+            get
+            {
+                Vector3 s = m_Parent == null ? Vector3.one : m_Parent.lossyScale;
+                return new Vector3(s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
+            }
+        }
+
+        /// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
         public Transform parent
         {
             get { return m_Parent; }
@@ -38,11 +48,14 @@ namespace UnityEngine
             {
                 Vector3 pos = position;
                 Quaternion rot = rotation;
+                Vector3 scale = lossyScale;
                 if (m_Parent != null) m_Parent.children.Remove(this);
                 m_Parent = value;
                 if (value != null) value.children.Add(this);
                 position = pos;
                 rotation = rot;
+                Vector3 s = value == null ? Vector3.one : value.lossyScale;
+                localScale = new Vector3(scale.x / s.x, scale.y / s.y, scale.z / s.z);
             }
         }
 
