@@ -460,7 +460,7 @@ public class CatController : CatBase
     /// Called from the UI button; a null trigger means the cat already left the ATM, so nothing
     /// happens.
     /// </summary>
-    public void WIthdrawCashFromAtm()
+    public void WithdrawCashFromAtm()
     {
         if (m_CurrentTrigger != null)
         {

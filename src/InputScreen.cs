@@ -9,7 +9,7 @@ public class InputScreen : MonoBehaviour
 
     public void OnWithdrawCashClick()
     {
-        CatSimulator.GameManager.Instance.playerCat.WIthdrawCashFromAtm();
+        CatSimulator.GameManager.Instance.playerCat.WithdrawCashFromAtm();
         withdrawCashButtonGameObject.SetActive(false);
     }
 
