@@ -264,8 +264,7 @@ public class CatController : CatBase
 
             case "Trigger":
                 CollectPoints cp = collision.transform.GetComponent<CollectPoints>();
-                ObjectiveType t = cp.Type;
-                switch (t)
+                switch (cp.Type)
                 {
                     case ObjectiveType.JumpOnTrampoline:
                         // A trampoline collision forces a full-strength jump on the next grounded
@@ -297,8 +296,7 @@ public class CatController : CatBase
                 {
                     // In multiplayer mice give level coins directly instead of advancing an
                     // objective.
-                    float value = 50.0f;
-                    PlayerManager.Instance.currentLevelCoins += value;
+                    PlayerManager.Instance.currentLevelCoins += 50.0f;
 
                     UIManager.Instance.UpdateCurrentLevelCoin();
                 }

@@ -52,8 +52,7 @@ public class CatFriend : CatBase
         // Inside this radius the friend stops, which keeps it from jittering around the target.
         if (dis > m_DistanceFactor)
         {
-            bool isPathCalculated = false;
-            isPathCalculated = UnityEngine.AI.NavMesh.CalculatePath(transform.position, targetPos, UnityEngine.AI.NavMesh.AllAreas, m_Path);
+            bool isPathCalculated = UnityEngine.AI.NavMesh.CalculatePath(transform.position, targetPos, UnityEngine.AI.NavMesh.AllAreas, m_Path);
 
             // Only complete paths are followed; partial or unreachable targets make the friend
             // wait where it is.
