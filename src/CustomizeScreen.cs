@@ -863,8 +863,8 @@ public class CustomizeScreen : Outfit
 			PlayerManager.Instance.playerData.currentPendant = 0;
 
 		m_FriendCat.SetActive(false);
-		m_CatMaterial.mainTexture    = m_CatTextures      [PlayerManager.Instance.playerData.currentCat];
-		m_FriendMaterial.mainTexture = m_FriendTextures   [PlayerManager.Instance.playerData.currentFriend];
+		m_CatMaterial.mainTexture    = m_CatTextures[PlayerManager.Instance.playerData.currentCat];
+		m_FriendMaterial.mainTexture = m_FriendTextures[PlayerManager.Instance.playerData.currentFriend];
 
         // Equipped cloth 0 clears the blend slot instead of drawing m_ClothTextures[0].
         if (PlayerManager.Instance.playerData.currentcloth == 0)

@@ -28,7 +28,7 @@ public class HomeScreen : ScreenBase
 		// Applies the equipped look to the cat materials at start, before the customize screen has
 		// ever been opened.
 		m_CustomizeScreen.ResetCustomization();
-		m_CoinValue 		  .text = PlayerManager.Instance.playerData.coins.ToString();
+		m_CoinValue.text = PlayerManager.Instance.playerData.coins.ToString();
 	}
 
 	void PlayAnimation(bool forward)

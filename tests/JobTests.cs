@@ -6,7 +6,7 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, driven through the example's commands.</summary>
+/// <summary>One test for each job the game does, driven through the example's commands.</summary>
 public class JobTests : GameTest
 {
     [Fact]
